@@ -15,7 +15,7 @@ public class DontDestroyIt : MonoBehaviour
             ddol = this;
             DontDestroyOnLoad(gameObject);
         }
-        else if (ddol != this)
+        else
         {
             Destroy(gameObject);
         }

@@ -23,7 +23,7 @@ public class GameManager : MonoBehaviour
             Load();
             SetMuzika();
         }
-        else if (control != this)
+        else
         {
             Destroy(gameObject);
         }
