@@ -158,7 +158,7 @@ public static class Host
     /// <summary>What a UI button or slider does: a public method or a Slider field of a component.</summary>
     static void Press(string type, string member, string argument)
     {
-        Component target = SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(Tree)
+        Component target = SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(g => g.Tree())
             .SelectMany(g => g.GetComponents<Component>()).First(c => c.GetType().Name == type);
         FieldInfo field = target.GetType().GetField(member);
         if (field != null)
@@ -182,9 +182,6 @@ public static class Host
     }
 
     static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
-
-    static IEnumerable<GameObject> Tree(GameObject g) => Enumerable.Range(0, g.transform.childCount)
-        .SelectMany(i => Tree(g.transform.GetChild(i).gameObject)).Prepend(g);
 
     static void Show(GameObject g, int depth)
     {

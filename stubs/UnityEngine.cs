@@ -88,7 +88,10 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag) => scene.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 
-        internal IEnumerable<GameObject> Tree() => transform.children.SelectMany(c => c.gameObject.Tree()).Prepend(this);
+        /// <summary>This object and all below it (for the host and tests).</summary>
+        public IEnumerable<GameObject> Tree() => transform.children.SelectMany(c => c.gameObject.Tree()).Prepend(this);
+
+        internal static void LeaveScene(GameObject root) => scene.RemoveAll(root.Tree().ToHashSet().Contains);
     }
 
     public class Component : Object
@@ -173,7 +176,7 @@ namespace UnityEngine
         public static void AddPrefab(string path, GameObject prefab)
         {
             prefabs[path] = prefab;
-            GameObject.scene.RemoveAll(g => prefab.Tree().Contains(g));
+            GameObject.LeaveScene(prefab);
         }
 
         /// <summary>As a new run of the program: no scene, no prefabs, no input, settings read anew.</summary>
@@ -236,7 +239,7 @@ namespace UnityEngine
             foreach (GameObject g in destroyed.OfType<GameObject>())
             {
                 g.transform.parent = null;
-                GameObject.scene.RemoveAll(o => g.Tree().Contains(o));
+                GameObject.LeaveScene(g);
             }
             destroyed.Clear();
             Input.released = false;

@@ -44,20 +44,7 @@ public class GameTests
     static string Drag(string instancier, int item, string to = "move 0 0") =>
         Run("move 6 0", "down", instancier + ".SpawnInstanceDrag " + item, to, "up");
 
-    static GameObject Find(string name) => SceneManager.GetActiveScene().GetRootGameObjects().Select(g => Find(g, name)).FirstOrDefault(g => g != null);
-
-    static GameObject Find(GameObject g, string name)
-    {
-        for (int i = 0; g.name != name && i < g.transform.childCount; i++)
-        {
-            GameObject found = Find(g.transform.GetChild(i).gameObject, name);
-            if (found != null)
-            {
-                return found;
-            }
-        }
-        return g.name == name ? g : null;
-    }
+    static GameObject Find(string name) => SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(g => g.Tree()).FirstOrDefault(g => g.name == name);
 
     static string[] Children(string name)
     {
