@@ -79,10 +79,7 @@ public static class Host
         wallpaper.Back2 = Make("Back2", wallpaper.gameObject).AddComponent<Image>();
         Make("PostPlay").AddComponent<PostPlaySceneScript>();
         Make("ZvukKontrola").AddComponent<ZvukKontrola>();
-        // As the scene sets them: a swing from -15 to 15 degrees about z.
-        Njihanje njihanje = Make("Njihanje").AddComponent<Njihanje>();
-        typeof(Njihanje).GetField("m_from", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(njihanje, new Vector3(0, 0, -15));
-        typeof(Njihanje).GetField("m_to", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(njihanje, new Vector3(0, 0, 15));
+        Make("Njihanje").AddComponent<Njihanje>();
 
         Engine.Frame();
         // A prefab for every path that the instancier named in its Start.

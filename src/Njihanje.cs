@@ -6,7 +6,7 @@ using UnityEngine;
 public class Njihanje : MonoBehaviour
 {
     [SerializeField]
-    protected Vector3 m_from = new Vector3(0f, 0f, 15.0f);
+    protected Vector3 m_from = new Vector3(0f, 0f, -15.0f);
     [SerializeField]
     protected Vector3 m_to = new Vector3(0f, 0f, 15.0f);
     [SerializeField]

@@ -54,12 +54,6 @@ public class Odeca : MonoBehaviour
                 {
                     if (this.gameObject.tag == "Torbe")
                     {
-                        // A count above one means another item shares the slot, and the oldest
-                        // child (index 0) is removed.
-                        if (TorbeChild.childCount > 1)
-                        {
-                            Destroy(TorbeChild.GetChild(0).gameObject);
-                        }
                         // The sound plays only when the item newly enters the slot, not when it is
                         // dropped again on the slot it already occupies.
                         if (transform.parent != TorbeChild)
@@ -67,19 +61,25 @@ public class Odeca : MonoBehaviour
                             GetComponent<AudioSource>().Play();
                         }
                         transform.parent = TorbeChild;
+                        // A count above one means another item shares the slot, and the oldest
+                        // child (index 0) is removed.
+                        if (TorbeChild.childCount > 1)
+                        {
+                            Destroy(TorbeChild.GetChild(0).gameObject);
+                        }
                     }
                     else if (this.gameObject.tag == "Haljine")
                     {
-                        if (OdecaChild.childCount > 1)
-                        {
-                            Destroy(OdecaChild.GetChild(0).gameObject);
-                        }
                         if (transform.parent != OdecaChild)
                         {
                             GetComponent<AudioSource>().Play();
                         }
 
                         transform.parent = OdecaChild;
+                        if (OdecaChild.childCount > 1)
+                        {
+                            Destroy(OdecaChild.GetChild(0).gameObject);
+                        }
                     }
                     GetToZenska();
                 }
@@ -100,21 +100,21 @@ public class Odeca : MonoBehaviour
             {
                 if (this.gameObject.tag == "Haljine" )
                 {
+                    this.gameObject.transform.parent = OdecaChild;
                     if (OdecaChild.childCount > 1)
                     {
                         Destroy(OdecaChild.GetChild(0).gameObject);
                     }
-                    this.gameObject.transform.parent = OdecaChild;
                     GetToZenska();
 
                 }
                 else if (this.gameObject.tag == "Torbe")
                 {
+                    this.gameObject.transform.parent = TorbeChild;
                     if (TorbeChild.childCount > 1)
                     {
                         Destroy(TorbeChild.GetChild(0).gameObject);
                     }
-                    this.gameObject.transform.parent = TorbeChild;
                     GetToZenska();
                 }
             }

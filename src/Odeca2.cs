@@ -58,74 +58,74 @@ public class Odeca2 : MonoBehaviour
                 {
                     if (this.gameObject.tag == "Torbe")
                     {
-                        // A count above one means another item shares the slot, and the oldest
-                        // child (index 0) is removed.
-                        if (TorbeChild.childCount > 1)
-                        {
-                            Destroy(TorbeChild.GetChild(0).gameObject);
-                        }
                         // The sound plays only on a real change of slot.
                         if (transform.parent != TorbeChild)
                         {
                             GetComponent<AudioSource>().Play();
                         }
                         transform.parent = TorbeChild;
+                        // A count above one means another item shares the slot, and the oldest
+                        // child (index 0) is removed.
+                        if (TorbeChild.childCount > 1)
+                        {
+                            Destroy(TorbeChild.GetChild(0).gameObject);
+                        }
                     }
                     else if (this.gameObject.tag == "Haljine")
                     {
-                        if (OdecaChild.childCount > 1)
-                        {
-                            Destroy(OdecaChild.GetChild(0).gameObject);
-                        }
                         if (transform.parent != OdecaChild)
                         {
                             GetComponent<AudioSource>().Play();
                         }
 
                         transform.parent = OdecaChild;
+                        if (OdecaChild.childCount > 1)
+                        {
+                            Destroy(OdecaChild.GetChild(0).gameObject);
+                        }
                     }
                     else if (this.gameObject.tag == "Naocare")
                     {
-                        // Glasses follow the same rule: at most one pair is kept and the oldest is
-                        // removed.
-                        if (NaocareChild.childCount > 1)
-                        {
-                            Destroy(NaocareChild.GetChild(0).gameObject);
-                        }
                         if (transform.parent != NaocareChild)
                         {
                             GetComponent<AudioSource>().Play();
                         }
 
                         transform.parent = NaocareChild;
+                        // Glasses follow the same rule: at most one pair is kept and the oldest is
+                        // removed.
+                        if (NaocareChild.childCount > 1)
+                        {
+                            Destroy(NaocareChild.GetChild(0).gameObject);
+                        }
                     }
                     else if (this.gameObject.tag == "Nakit")
                     {
-                        // Jewellery follows the same rule: at most one item is kept and the oldest
-                        // is removed.
-                        if (NakitChild.childCount > 1)
-                        {
-                            Destroy(NakitChild.GetChild(0).gameObject);
-                        }
                         if (transform.parent != NakitChild)
                         {
                             GetComponent<AudioSource>().Play();
                         }
 
                         transform.parent = NakitChild;
+                        // Jewellery follows the same rule: at most one item is kept and the oldest
+                        // is removed.
+                        if (NakitChild.childCount > 1)
+                        {
+                            Destroy(NakitChild.GetChild(0).gameObject);
+                        }
                     }
                     else if (this.gameObject.tag == "Kosa")
                     {
-                        if (KosaChild.childCount > 1)
-                        {
-                            Destroy(KosaChild.GetChild(0).gameObject);
-                        }
                         if (transform.parent != KosaChild)
                         {
                             GetComponent<AudioSource>().Play();
                         }
 
                         transform.parent = KosaChild;
+                        if (KosaChild.childCount > 1)
+                        {
+                            Destroy(KosaChild.GetChild(0).gameObject);
+                        }
                     }
                     // The position is snapped to ZenskiPozicija after reparenting, whichever slot
                     // was used.
@@ -142,66 +142,67 @@ public class Odeca2 : MonoBehaviour
     void EquipStuff(Collider2D col)
     {
         // Not-yet-worn items are equipped on touch in the other mode, into the slot chosen by tag.
-        if (transform.parent != OdecaChild && transform.parent != TorbeChild)
+        if (transform.parent != OdecaChild && transform.parent != TorbeChild && transform.parent != NakitChild && transform.parent != NaocareChild)
         {
             if (GameManager.control.Kontrole == false)
             {
                 if (this.gameObject.tag == "Haljine")
                 {
+                    this.gameObject.transform.parent = OdecaChild;
                     if (OdecaChild.childCount > 1)
                     {
                         Destroy(OdecaChild.GetChild(0).gameObject);
                     }
-                    this.gameObject.transform.parent = OdecaChild;
                     GetToZenska();
 
                 }
                 else if (this.gameObject.tag == "Torbe")
                 {
+                    this.gameObject.transform.parent = TorbeChild;
                     if (TorbeChild.childCount > 1)
                     {
                         Destroy(TorbeChild.GetChild(0).gameObject);
                     }
-                    this.gameObject.transform.parent = TorbeChild;
                     GetToZenska();
                 }
                 else if (this.gameObject.tag == "Nakit")
                 {
-                    // A count above one means a jewellery item is already there, and the oldest is
-                    // removed first.
+                    this.gameObject.transform.parent = NakitChild;
+                    // A count above one means a jewellery item was already there, and the oldest is
+                    // removed.
                     if (NakitChild.childCount > 1)
                     {
                         Destroy(NakitChild.GetChild(0).gameObject);
                     }
-                    this.gameObject.transform.parent = NakitChild;
                     GetToZenska();
 
                 }
                 else if (this.gameObject.tag == "Naocare")
                 {
-                    // A count above one means glasses are already there, and the oldest pair is
-                    // removed first.
+                    this.gameObject.transform.parent = NaocareChild;
+                    // A count above one means glasses were already there, and the oldest pair is
+                    // removed.
                     if (NaocareChild.childCount > 1)
                     {
                         Destroy(NaocareChild.GetChild(0).gameObject);
                     }
-                    this.gameObject.transform.parent = NaocareChild;
                     GetToZenska();
                 }
                 else if (this.gameObject.tag == "Kosa")
                 {
-                    if (TorbeChild.childCount > 1)
+                    this.gameObject.transform.parent = KosaChild;
+                    if (KosaChild.childCount > 1)
                     {
                         Destroy(KosaChild.GetChild(0).gameObject);
                     }
-                    this.gameObject.transform.parent = KosaChild;
                     GetToZenska();
                 }
             }
         }
-        else if (transform.parent == OdecaChild || transform.parent == TorbeChild)
+        else if (transform.parent == OdecaChild || transform.parent == TorbeChild || transform.parent == NakitChild || transform.parent == NaocareChild)
         {
-            // An item worn in the dress or bag slot is destroyed when the pointer touches it.
+            // An item worn in the dress, bag, jewellery or glasses slot is destroyed when the
+            // pointer touches it.
             if (GameManager.control.Kontrole == false)
             {
                 if (col.gameObject.tag == "Player")

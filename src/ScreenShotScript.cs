@@ -65,6 +65,7 @@ public class ScreenShotScript : MonoBehaviour
         RenderTexture.active = null; // added to avoid errors
         Destroy(rt);
         byte[] bytes = screenShot.EncodeToPNG();
+        Destroy(screenShot);
         filename = ScreenShotName(resWidth, resHeight);
         FullSharePath = "/storage/emulated/0/GarderobaShots/" + filename + ".png";
         Texture2D sprTexture = new Texture2D(680, 1000, TextureFormat.RGBAFloat, false);
@@ -72,6 +73,10 @@ public class ScreenShotScript : MonoBehaviour
         // constructor is overwritten.
         sprTexture.LoadImage(bytes);
         sprTexture.Apply();
+        if (spr != null)
+        {
+            Destroy(spr.texture);
+        }
         // Pivot (1,1) is the top-right corner, at 100 pixels per unit.
         spr = Sprite.Create(sprTexture, new Rect(0, 0, sprTexture.width, sprTexture.height), new Vector2(1, 1), 100);
         // Child 1 of ShareAbleObject shows the preview before the panel is opened.
@@ -99,12 +104,18 @@ public class ScreenShotScript : MonoBehaviour
         screenShot.ReadPixels(new Rect(0, 0, resWidth, resHeight), 0, 0);
         cam.targetTexture = null;
         RenderTexture.active = null; // added to avoid errors
+        Destroy(renderTexture);
         byte[] bytes = screenShot.EncodeToPNG();
+        Destroy(screenShot);
         filename = ScreenShotName(resWidth, resHeight);
         FullSharePath = "/storage/emulated/0/GarderobaShots/" + filename + ".png";
         Texture2D sprTexture = new Texture2D(900, 1320, TextureFormat.RGBAFloat, false);
         sprTexture.LoadImage(bytes);
         sprTexture.Apply();
+        if (spr != null)
+        {
+            Destroy(spr.texture);
+        }
         spr = Sprite.Create(sprTexture, new Rect(0, 0, sprTexture.width, sprTexture.height), new Vector2(1, 1), 100);
         ShareAbleObject.transform.GetChild(1).gameObject.GetComponent<Image>().sprite = spr;
         ShareAbleObject.SetActive(true);

@@ -102,7 +102,7 @@ public class GameTests
     public void TapPutsItemsOnAtOnce_TheFingerTakesThemOff_AndTheDragButtonDoesNothing()
     {
         Start(1);
-        Run("SettingsControl.SetControls false", "move 6 0", "ZenskaInstancier1.SpawnInstance 2", "ZenskaInstancier1.SpawnInstance 9", "ZenskaInstancier1.SpawnInstanceDrag 3");
+        Run("SettingsControl.SetControls false", "move 6 0", "ZenskaInstancier1.SpawnInstance 0", "ZenskaInstancier1.SpawnInstance 2", "ZenskaInstancier1.SpawnInstance 9", "ZenskaInstancier1.SpawnInstanceDrag 3");
 
         Assert.Equal(new[] { "bordohaljina(Clone)" }, Children("Haljine"));
         Assert.Equal(new[] { "torba2(Clone)" }, Children("Torbe"));
@@ -112,6 +112,17 @@ public class GameTests
         Assert.Empty(Children("Haljine"));
         Run("move 1.3 -1", "");
         Assert.Empty(Children("Torbe"));
+    }
+
+    [Fact]
+    public void TapPutsJewelleryInItsOwnSlot_AndTheFingerTakesItOff()
+    {
+        Start(2);
+        Run("SettingsControl.SetControls false", "move 6 0", "ZenskaInstancier2.SpawnInstance 35", "ZenskaInstancier2.SpawnInstance 36");
+        Assert.Equal(new[] { "ogrlica2(Clone)" }, Children("Nakit"));
+
+        Run("move 0 2", "");
+        Assert.Empty(Children("Nakit"));
     }
 
     [Fact]
