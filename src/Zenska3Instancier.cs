@@ -31,22 +31,22 @@ public class Zenska3Instancier : MonoBehaviour
         // true.
         if (GameManager.control.Kontrole == false)
         {
-            ThatShiet(i);
+            SpawnOdeca(i);
         }
     }
     public void SpawnInstanceDrag(int i)
     {
         if (GameManager.control.Kontrole == true)
         {
-            ThatShiet(i);
+            SpawnOdeca(i);
         }
     }
     public Transform pointer;
-    void ThatShiet(int i)
+    void SpawnOdeca(int i)
     {
         // Parenting to the pointer makes the item's Start apply OffsetFix and attach it to the
         // pointer.
-        GameObject icell = Instantiate(Resources.Load(Odeca[i], typeof(GameObject)), pointer) as GameObject;
+        Instantiate(Resources.Load(Odeca[i], typeof(GameObject)), pointer);
     }
     void LoadOdeca()
     {

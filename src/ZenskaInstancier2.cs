@@ -12,7 +12,7 @@ public class ZenskaInstancier2 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Odeca = new string[(40)];
+        Odeca = new string[40];
         LoadOdeca();
 
     }
@@ -33,7 +33,7 @@ public class ZenskaInstancier2 : MonoBehaviour
     {
         if(!GameManager.control.Kontrole)
         {
-            ThatShiet(i);
+            SpawnOdeca(i);
         }
     }
 
@@ -41,14 +41,14 @@ public class ZenskaInstancier2 : MonoBehaviour
     {
         if(GameManager.control.Kontrole)
         {
-            ThatShiet(i);
+            SpawnOdeca(i);
         }
     }
 
-    void ThatShiet(int i)
+    void SpawnOdeca(int i)
     {
         // The index must be 0-39.
-        GameObject UgradjenaOdeca = Instantiate(Resources.Load(Odeca[i], typeof(GameObject)), pointer) as GameObject;
+        Instantiate(Resources.Load(Odeca[i], typeof(GameObject)), pointer);
     }
 
     void LoadOdeca()
