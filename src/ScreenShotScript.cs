@@ -28,7 +28,7 @@ public class ScreenShotScript : MonoBehaviour
     {
         cam = gameObject.GetComponent<Camera>();
     }
-    public bool GetBool()
+    public bool HiResShotRequested()
     {
         return takeHiResShot;
     }
@@ -43,10 +43,10 @@ public class ScreenShotScript : MonoBehaviour
         // the flag at once, so one request gives one shot.
         if (takeHiResShot)
         {
-            StartCoroutine(Numerator());
+            StartCoroutine(CaptureHiResShot());
         }
     }
-    IEnumerator Numerator()
+    IEnumerator CaptureHiResShot()
     {
         takeHiResShot = false;
         Debug.Log("Started Taking ScreenShot");
@@ -68,8 +68,8 @@ public class ScreenShotScript : MonoBehaviour
         Destroy(screenShot);
         filename = ScreenShotName(resWidth, resHeight);
         FullSharePath = "/storage/emulated/0/GarderobaShots/" + filename + ".png";
-        Texture2D sprTexture = new Texture2D(680, 1000, TextureFormat.RGBAFloat, false);
-        // LoadImage replaces the texture size with the PNG's size, so the 680x1000 given in the
+        Texture2D sprTexture = new Texture2D(resWidth, resHeight, TextureFormat.RGBAFloat, false);
+        // LoadImage replaces the texture size with the PNG's size, so the size given in the
         // constructor is overwritten.
         sprTexture.LoadImage(bytes);
         sprTexture.Apply();
