@@ -5,17 +5,17 @@ public class SettingsControl : MonoBehaviour
 {
     public GameObject PanelControl;
     public GameObject PanelSound;
-    public void LoadScene(string i)
+    public void LoadScene(string SceneName)
     {
-        SceneManager.LoadScene(i);
+        SceneManager.LoadScene(SceneName);
     }
     public void OpenControlsSettings()
     {
         PanelControl.SetActive(true);
     }
-    public void OpenSoundSettings(bool i)
+    public void OpenSoundSettings(bool open)
     {
-        PanelSound.SetActive(i);
+        PanelSound.SetActive(open);
     }
     /// <summary>
     /// The chosen mode is saved at once, then the panel closes.
