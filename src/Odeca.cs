@@ -149,9 +149,7 @@ public class Odeca : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        {
-            EquipStuff(collision);
-        }
+        EquipStuff(collision);
     }
 
     private void OnTriggerStay2D(Collider2D collision)

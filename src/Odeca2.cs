@@ -230,9 +230,7 @@ public class Odeca2 : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        {
-            EquipStuff(collision);
-        }
+        EquipStuff(collision);
     }
 
     private void OnTriggerStay2D(Collider2D collision)
